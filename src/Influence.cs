@@ -16,10 +16,12 @@ public class Influence : MonoBehaviour
 	void Start () 
 	{
 		curColor = stdColor;
+		int redraws = 0;
 		for (int i = 0; i < 9; i++)
 		{
 			// Rejection sampling: retry slot i until it is at least 25 degrees from every earlier
-			// angle, wrapping around 360.
+			// angle, wrapping around 360. The earlier angles can leave no such room, so every
+			// 1000th redraw starts again from slot 0.
 			drawAngles[i] = Random.Range(0.0f, 359.0f);
 			for (int j = 0; j < i; j++)
 			{
@@ -28,7 +30,7 @@ public class Influence : MonoBehaviour
 					(Mathf.Abs(drawAngles[j] - drawAngles[i]) > 335.0f))
 				{
 					// Decrement cancels the loop's increment so the same slot is redrawn.
-					i--;
+					i = (++redraws % 1000 == 0) ? -1 : i - 1;
 					break;
 				}
 			}

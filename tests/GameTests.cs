@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -71,6 +73,11 @@ public class GameTests
 		Assert.Equal("Pagoda Pagoda Pagoda", Program.Shown(Body("GreenPlanet")));
 		Assert.True(Body("BluePlanet").GetComponent<Influence>().curColor == new Vector3(0, 0, 1));
 		Assert.Equal("Factory Factory Factory", Program.Shown(Body("BluePlanet")));
+
+		// Now and then the early angles leave no room 25 degrees from all of them.
+		Influence green = Body("GreenPlanet").GetComponent<Influence>();
+		MethodInfo start = typeof(Influence).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic);
+		Assert.True(Task.Run(() => { for (int i = 0; i < 50000; i++) { Engine.scene.Clear(); start.Invoke(green, null); } }).Wait(20000));
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class TailScript : MonoBehaviour
 	speed = 0;
 
 		// Converts velocity heading to degrees, then turns 180 so the tail points backwards.
-		theta =  57.29578f * Mathf.Atan2(parentPlanet.rigidbody.velocity.y, 
+		theta =  Mathf.Rad2Deg * Mathf.Atan2(parentPlanet.rigidbody.velocity.y, 
 										 parentPlanet.rigidbody.velocity.x) - 180;
 		transform.eulerAngles = new Vector3 (0, 0, 0);
 		transform.RotateAround (transform.position, Vector3.right, speed);

@@ -56,11 +56,11 @@ public class Influence : MonoBehaviour
 	
 	private List<GameObject> getAllObjs()
 	{
-		GameObject[] getPlanets = GameObject.FindGameObjectsWithTag ("Planet");
-		GameObject getPlayer = GameObject.FindGameObjectWithTag ("Player");
+		GameObject[] planets = GameObject.FindGameObjectsWithTag ("Planet");
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		List<GameObject> allObj = new List<GameObject>();
-		foreach (GameObject g in getPlanets) allObj.Add (g);
-		allObj.Add(getPlayer);
+		foreach (GameObject g in planets) allObj.Add (g);
+		allObj.Add(player);
 		return allObj;
 	}
 	

@@ -21,14 +21,14 @@ public class RocketPlanet : MonoBehaviour {
 		// Normalising by the Manhattan sum gives a direction whose components' absolute values sum
 		// to 1, e.g. (0.5,0.5) becomes (0.5,0.5).
 		float total = Mathf.Abs (horAxis) + Mathf.Abs (verAxis);
-		float xDiff = 0;
-		float yDiff = 0;
+		float xDir = 0;
+		float yDir = 0;
 
 		// Guard avoids dividing by zero when the stick is centred.
 		if (total > 0) {
-			xDiff = horAxis / total;
-			yDiff = verAxis / total;
-			Vector3 toVector = new Vector3 (xDiff, yDiff, 0);
+			xDir = horAxis / total;
+			yDir = verAxis / total;
+			Vector3 toVector = new Vector3 (xDir, yDir, 0);
 			rigidbody.velocity = Vector3.Lerp (rigidbody.velocity, playerSpeed * toVector,
 				        dirChangeSpeed * Time.deltaTime);
 		} else

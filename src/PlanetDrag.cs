@@ -22,7 +22,7 @@ public class PlanetDrag : MonoBehaviour {
 		if (gameObject.GetComponent<Influence>().stdColor == player.GetComponent<Influence>().stdColor &&
 				Input.GetButton ("triggerL") && total < 10) {
 			// Dividing by the Manhattan distance makes abs(xDiff)+abs(yDiff) equal 1; total is
-			// nonzero because it is below 10 only in this branch's tested range.
+			// zero only when the planet sits exactly on the player.
 			xDiff /= (total * normalMultiplier);
 			yDiff /= (total * normalMultiplier);
 			// Perpendicular term makes the planet circle the player; the half-speed term adds a

@@ -19,7 +19,7 @@ public class RocketPlanet : MonoBehaviour {
 		float horAxis = getXAxis ();
 		float verAxis = getYAxis ();
 		// Normalising by the Manhattan sum gives a direction whose components' absolute values sum
-		// to 1, e.g. (0.5,0.5) becomes (0.5,0.5).
+		// to 1, e.g. (1,1) becomes (0.5,0.5).
 		float total = Mathf.Abs (horAxis) + Mathf.Abs (verAxis);
 		float xDir = 0;
 		float yDir = 0;
